@@ -283,7 +283,7 @@ namespace Selvarix.Entities
 		void OnChildAdded(Entity c) { c.OnAdded(this); }
 		void OnChildRemoved(Entity c) { c.OnRemoved(this); }
 
-		void OnComponentAdded(Component c) { c.Added(this); }
-		void OnComponentRemoved(Component c) { c.Removed(this); }
+		void OnComponentAdded(Component c) { c.Added(this); if (c is MeshRenderer) MeshRenderer = (MeshRenderer)c; }
+		void OnComponentRemoved(Component c) { c.Removed(this); if (c == MeshRenderer) MeshRenderer = null; }
 	}
 }

@@ -1,0 +1,4 @@
+namespace Selvarix.Resources
+{
+	public interface IResourceParent {}
+}
