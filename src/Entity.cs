@@ -86,11 +86,10 @@ namespace Selvarix.Entities
 			{
 				// Maps the new world position back through this entity's inverse world matrix and
 				// its local matrix, giving the position relative to the parent.
-				var invabs = Matrix.Invert(WorldTransform);
-				var pivot = LocalTransform;
+				var worldInverse = Matrix.Invert(WorldTransform);
 				// this value relative to the parent entity
-				var r = Matrix.Mul(invabs, pivot);
-				Transform.Position = Vector.TransformCoordinate(value, r);
+				var toParent = Matrix.Mul(worldInverse, LocalTransform);
+				Transform.Position = Vector.TransformCoordinate(value, toParent);
 			}
 		}
 
@@ -230,8 +229,8 @@ namespace Selvarix.Entities
 				if (Frustum.HasExplicitAspect)
 					return Frustum.ExplicitAspect;
 				
-				var windowSize = Window;
-				return windowSize != null ? windowSize.Size.Ratio : 1;
+				var window = Window;
+				return window != null ? window.Size.Ratio : 1;
 			}
 		}
 
