@@ -14,10 +14,10 @@ namespace Selvarix.Entities
 		public Float4x4 World;
 		public Float4x4 WorldInverse;
 
-		public Entry(Mesh m, Float4x4 t, Float4x4 worldInverse)
+		public Entry(Mesh mesh, Float4x4 world, Float4x4 worldInverse)
 		{
-			Mesh = m;
-			World = t;
+			Mesh = mesh;
+			World = world;
 			WorldInverse = worldInverse;
 		}
 	}
