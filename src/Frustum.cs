@@ -17,7 +17,7 @@ namespace Selvarix.Entities
 		float zNear;
 		float zFar;
 		bool _hasExplicitAspect = false;
-		float _aspect = 1.0f;
+		float _explicitAspect = 1.0f;
 
 		[Hide] public float FovRadians
 		{
@@ -51,7 +51,7 @@ namespace Selvarix.Entities
 		/** Allows overriding the aspect ratio calculated from the viewport size.
 			Can also be controlled with the `ResetExplicitAspect` method.
 		*/
-		public float ExplicitAspect { get { return _aspect; } set { _aspect = value; _hasExplicitAspect = true; } }
+		public float ExplicitAspect { get { return _explicitAspect; } set { _explicitAspect = value; _hasExplicitAspect = true; } }
 
 		/*
 		    Provides the view matrix of the camera.
